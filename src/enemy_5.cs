@@ -109,8 +109,8 @@ public class enemy_5 : MonoBehaviour {
     {
         if(transform.position.y + range > 4 || transform.position.y - range < -3)
         {
-            // Tests the current y against 4; just under 4 it is not above 4, so the boss moves up.
-            if(transform.position.y > 4)
+            // Near the top the boss moves down, near the bottom up.
+            if(transform.position.y + range > 4)
             {
                 target = transform.position + new Vector3(0, -range, 0);
             }
