@@ -77,7 +77,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Host.scene.FirstOrDefault(o => o.activeSelf && !o.destroyed && o.name == name);
+            return Host.scene.FirstOrDefault(o => o.activeSelf && o.name == name);
         }
 
         /// <summary>Calls the named method, private ones too, on every script of the object.</summary>
@@ -205,7 +205,7 @@ namespace UnityEngine
                     coroutines.Remove(coroutine);
                 }
             }
-            foreach (GameObject gameObject in doomed.ToList())
+            foreach (GameObject gameObject in doomed)
             {
                 Remove(gameObject);
             }
@@ -250,7 +250,6 @@ namespace UnityEngine
         /// <summary>What LoadScene does to the old scene: its objects are gone.</summary>
         internal static void Clear()
         {
-            scene.ForEach(o => o.destroyed = true);
             scene.Clear();
             doomed.Clear();
             coroutines.Clear();
