@@ -87,8 +87,8 @@ public class enemy_1 : MonoBehaviour {
     }
 
     /// <summary>
-    /// OnTriggerStay2D can fire again before Destroy takes effect, so counted stops the score and
-    /// the AP count being applied twice.
+    /// OnTriggerStay2D can fire again before Destroy takes effect, so counted stops the score, the
+    /// AP count and the buff roll being applied twice.
     /// </summary>
     void OnTriggerStay2D(Collider2D collision)
     {
@@ -97,8 +97,12 @@ public class enemy_1 : MonoBehaviour {
             case "ground":
                 {
                     Destroy(gameObject);
-                    // Each enemy leaving the ground hands its AP cost back to the manager.
-                    EnemyManager.currentAP--;
+                    // Each enemy leaving the ground hands its AP cost back to the manager, once.
+                    if (counted == false)
+                    {
+                        EnemyManager.currentAP--;
+                        counted = true;
+                    }
                     break;
                 }
             case "player":
@@ -120,29 +124,29 @@ public class enemy_1 : MonoBehaviour {
                         EnemyManager.currentAP--;
 
                         counted = true;
-                    }
 
-                    // A 3% drop chance, then the roll picks the buff: buff[1] 20%, buff[3] 20%,
-                    // buff[0] 30%, buff[2] 30%. buff needs at least four entries.
-                    if(Random.value < 0.03f)
-                    {
-                        float roll = Random.value;
+                        // A 3% drop chance, then the roll picks the buff: buff[1] 20%, buff[3] 20%,
+                        // buff[0] 30%, buff[2] 30%. buff needs at least four entries.
+                        if(Random.value < 0.03f)
+                        {
+                            float roll = Random.value;
 
-                        if (roll < 0.2f)
-                        {
-                            Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if(roll < 0.4f && roll >= 0.2f)
-                        {
-                            Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll < 0.7f && roll >= 0.4f)
-                        {
-                            Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll <= 1f && roll >= 0.7f)
-                        {
-                            Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                            if (roll < 0.2f)
+                            {
+                                Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if(roll < 0.4f && roll >= 0.2f)
+                            {
+                                Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll < 0.7f && roll >= 0.4f)
+                            {
+                                Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll <= 1f && roll >= 0.7f)
+                            {
+                                Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
                         }
                     }
 

@@ -110,9 +110,13 @@ public class enemy_2 : MonoBehaviour {
             case "ground":
                 {
                     Destroy(gameObject);
-                    // This enemy is worth 2 AP, returned both when it leaves and when it is
-                    // killed.
-                    EnemyManager.currentAP -= 2;
+                    // This enemy is worth 2 AP, returned once, both when it leaves and when it
+                    // is killed.
+                    if (counted == false)
+                    {
+                        EnemyManager.currentAP -= 2;
+                        counted = true;
+                    }
                     break;
                 }
             case "player":
@@ -133,28 +137,28 @@ public class enemy_2 : MonoBehaviour {
                         EnemyManager.currentAP -= 2;
 
                         counted = true;
-                    }
-                    // The split is the same as in enemy_1: buff[1] 20%, buff[3] 20%, buff[0] 30%,
-                    // buff[2] 30%.
-                    if (Random.value < buffOdds)
-                    {
-                        float roll = Random.value;
+                        // The split is the same as in enemy_1: buff[1] 20%, buff[3] 20%, buff[0] 30%,
+                        // buff[2] 30%.
+                        if (Random.value < buffOdds)
+                        {
+                            float roll = Random.value;
 
-                        if (roll < 0.2f)
-                        {
-                            Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll < 0.4f && roll >= 0.2f)
-                        {
-                            Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll < 0.7f && roll >= 0.4f)
-                        {
-                            Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll <= 1f && roll >= 0.7f)
-                        {
-                            Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                            if (roll < 0.2f)
+                            {
+                                Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll < 0.4f && roll >= 0.2f)
+                            {
+                                Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll < 0.7f && roll >= 0.4f)
+                            {
+                                Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll <= 1f && roll >= 0.7f)
+                            {
+                                Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
                         }
                     }
                     break;

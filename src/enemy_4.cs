@@ -88,7 +88,11 @@ public class enemy_4 : MonoBehaviour {
             case "ground":
                 {
                     Destroy(gameObject);
-                    EnemyManager.currentAP -= 2f;
+                    if (counted == false)
+                    {
+                        EnemyManager.currentAP -= 2f;
+                        counted = true;
+                    }
                     break;
                 }
             case "player":
@@ -110,27 +114,27 @@ public class enemy_4 : MonoBehaviour {
                         EnemyManager.currentAP -= 2f;
 
                         counted = true;
-                    }
 
-                    if (Random.value < 0.06f)
-                    {
-                        float roll = Random.value;
+                        if (Random.value < 0.06f)
+                        {
+                            float roll = Random.value;
 
-                        if (roll < 0.2f)
-                        {
-                            Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll < 0.4f && roll >= 0.2f)
-                        {
-                            Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll < 0.7f && roll >= 0.4f)
-                        {
-                            Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
-                        }
-                        if (roll <= 1f && roll >= 0.7f)
-                        {
-                            Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                            if (roll < 0.2f)
+                            {
+                                Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll < 0.4f && roll >= 0.2f)
+                            {
+                                Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll < 0.7f && roll >= 0.4f)
+                            {
+                                Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
+                            if (roll <= 1f && roll >= 0.7f)
+                            {
+                                Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                            }
                         }
                     }
 

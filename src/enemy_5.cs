@@ -85,9 +85,9 @@ public class enemy_5 : MonoBehaviour {
         {
             if (totalTime >= waiteTime)
             {
-                // The integer Random.Range excludes the max, giving x from -8 to 7 and y from -3
-                // to 3.
-                target.x = Random.Range(-8, 8);
+                // The integer Random.Range excludes the max, giving x from -6 to 7 and y from -3
+                // to 3, inside the play area below.
+                target.x = Random.Range(-6, 8);
                 target.y = Random.Range(-3, 4);
 
                 totalTime = 0;
@@ -138,10 +138,14 @@ public class enemy_5 : MonoBehaviour {
         {
             case "ground":
                 {
-                    Destroy(gameObject);
-                    // bossNum and 5 AP are returned both when the boss leaves and when it dies.
-                    EnemyManager.bossNum--;
-                    EnemyManager.currentAP -= 5f;
+                    Destroy(gameObject.transform.parent.gameObject);
+                    // bossNum and 5 AP are returned once, both when the boss leaves and when it dies.
+                    if (counted == false)
+                    {
+                        EnemyManager.bossNum--;
+                        EnemyManager.currentAP -= 5f;
+                        counted = true;
+                    }
                     break;
                 }
             case "player":
@@ -162,26 +166,26 @@ public class enemy_5 : MonoBehaviour {
                             EnemyManager.currentAP -= 5f;
 
                             counted = true;
-                        }
-                        if(Random.value < 0.1f)
-                        {
-                            float roll = Random.value;
+                            if(Random.value < 0.1f)
+                            {
+                                float roll = Random.value;
 
-                            if (roll < 0.2f)
-                            {
-                                Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
-                            }
-                            if (roll < 0.4f && roll >= 0.2f)
-                            {
-                                Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
-                            }
-                            if (roll < 0.7f && roll >= 0.4f)
-                            {
-                                Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
-                            }
-                            if (roll <= 1f && roll >= 0.7f)
-                            {
-                                Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                                if (roll < 0.2f)
+                                {
+                                    Instantiate(buff[1], transform.position, new Quaternion(0, 0, 0, 0));
+                                }
+                                if (roll < 0.4f && roll >= 0.2f)
+                                {
+                                    Instantiate(buff[3], transform.position, new Quaternion(0, 0, 0, 0));
+                                }
+                                if (roll < 0.7f && roll >= 0.4f)
+                                {
+                                    Instantiate(buff[0], transform.position, new Quaternion(0, 0, 0, 0));
+                                }
+                                if (roll <= 1f && roll >= 0.7f)
+                                {
+                                    Instantiate(buff[2], transform.position, new Quaternion(0, 0, 0, 0));
+                                }
                             }
                         }
                     }

@@ -21,6 +21,7 @@ public class BattleTests
         Body("bullet", "player", 0, -0.5f);
         Enemy1("leaving", 5, 5);
         Body("edge", "ground", 5, 5);
+        Body("corner", "ground", 5, 5);
 
         Host.RunFrame();
 
@@ -96,6 +97,9 @@ public class BattleTests
         enemy.bullet = Prefab("bullet");
         enemy.buff = Buffs();
         Rigidbody2D body = enemy.GetComponent<Rigidbody2D>();
+        Body("leaving", "enemy", 5, 5).AddComponent<enemy_2>().firstTime = 100;
+        Body("edge", "ground", 5, 5);
+        Body("corner", "ground", 5, 5);
 
         Frames(5);
         Assert.Equal(-3, body.velocity.x);
@@ -111,7 +115,7 @@ public class BattleTests
         Body("bullet", "player", enemy.transform.position.x, 0);
         Host.RunFrame();
         Assert.Null(GameObject.Find("enemy_2"));
-        Assert.Equal(-2, manager.currentAP);
+        Assert.Equal(-4, manager.currentAP);
         Assert.Equal(8, gauge.currentValue);
     }
 
@@ -128,6 +132,9 @@ public class BattleTests
         diver.speed = 5;
         diver.type = 1;
         diver.buff = Buffs();
+        Body("leaving", "enemy", 5, 5).AddComponent<enemy_4>();
+        Body("edge", "ground", 5, 5);
+        Body("corner", "ground", 5, 5);
 
         Host.RunFrame();
         plane.transform.position = new Vector3(3, -3, 0);
@@ -142,7 +149,7 @@ public class BattleTests
         Body("bullet", "player", chaser.transform.position.x, 0);
         Host.RunFrame();
         Assert.Null(GameObject.Find("chaser"));
-        Assert.Equal(-2, manager.currentAP);
+        Assert.Equal(-4, manager.currentAP);
     }
 
     [Fact]
@@ -170,6 +177,20 @@ public class BattleTests
         Assert.NotNull(GameObject.Find("holder"));
         Host.RunFrame();
         Assert.Null(GameObject.Find("holder"));
+
+        (manager, _, _) = Battle(1000);
+        manager.currentAP = 5;
+        manager.bossNum = 1;
+        Plane(50, 50, 10);
+        Boss(5, 5);
+        Body("edge", "ground", 5, 5);
+        Body("corner", "ground", 5, 5);
+
+        Frames(2);
+        Assert.Null(GameObject.Find("trigger"));
+        Assert.Null(GameObject.Find("holder"));
+        Assert.Equal(0, manager.bossNum);
+        Assert.Equal(0, manager.currentAP);
     }
 
     [Fact]
