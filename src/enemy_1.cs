@@ -14,7 +14,7 @@ public class enemy_1 : MonoBehaviour {
     public float BombSpaceTime;
 
     private Score score;
-    private FinalKill fianlKill;
+    private FinalKill finalKill;
     private EnemyManager EnemyManager;
     private bool counted = false;
     private bool aimedBomb = false;
@@ -47,7 +47,7 @@ public class enemy_1 : MonoBehaviour {
             plane = GameObject.Find("Plane(Clone)");
         }
         
-        fianlKill = GameObject.Find("value").GetComponent<FinalKill>();
+        finalKill = GameObject.Find("value").GetComponent<FinalKill>();
         score = GameObject.Find("score").GetComponent<Score>();
 	}
 
@@ -114,11 +114,11 @@ public class enemy_1 : MonoBehaviour {
                         // on it adds 4.
                         if(score.score_final < 1600)
                         {
-                            fianlKill.currentValue += 8;
+                            finalKill.currentValue += 8;
                         }
                         else
                         {
-                            fianlKill.currentValue += 4;
+                            finalKill.currentValue += 4;
                         }
                         GameObject.Find("boomSound").SendMessage("play");
                         EnemyManager.currentAP--;

@@ -15,7 +15,7 @@ public class enemy_2 : MonoBehaviour {
 
     private EnemyManager EnemyManager;
     private Score score;
-    private FinalKill fianlKill;
+    private FinalKill finalKill;
     private float totalTime;   
     private float totalTime2;  
     /// <summary>
@@ -55,7 +55,7 @@ public class enemy_2 : MonoBehaviour {
             }
         }
         
-        fianlKill = GameObject.Find("value").GetComponent<FinalKill>();
+        finalKill = GameObject.Find("value").GetComponent<FinalKill>();
 
         // Before 500 points buffs drop at 20%, and at 2% after that.
         if(score.score_final < 500)
@@ -127,11 +127,11 @@ public class enemy_2 : MonoBehaviour {
                         // Above 1200 points the gauge gain drops from 8 to 4.
                         if (score.score_final < 1200)
                         {
-                            fianlKill.currentValue += 8;
+                            finalKill.currentValue += 8;
                         }
                         else
                         {
-                            fianlKill.currentValue += 4;
+                            finalKill.currentValue += 4;
                         }
                         GameObject.Find("boomSound").SendMessage("play");
                         EnemyManager.currentAP -= 2;

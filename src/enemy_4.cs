@@ -12,7 +12,7 @@ public class enemy_4 : MonoBehaviour {
 
     private Score score;
     private EnemyManager EnemyManager;
-    private FinalKill fianlKill;
+    private FinalKill finalKill;
     private GameObject car;
     private bool counted = false;
     private Rigidbody2D rig;
@@ -42,7 +42,7 @@ public class enemy_4 : MonoBehaviour {
         }
         rig = GetComponent<Rigidbody2D>();
 
-        fianlKill = GameObject.Find("value").GetComponent<FinalKill>();
+        finalKill = GameObject.Find("value").GetComponent<FinalKill>();
         score = GameObject.Find("score").GetComponent<Score>();
 
         // The plane's position is captured once, so type 1 does not follow later movement.
@@ -104,11 +104,11 @@ public class enemy_4 : MonoBehaviour {
                         // 6%.
                         if(score.score_final < 1800)
                         {
-                            fianlKill.currentValue += 8;
+                            finalKill.currentValue += 8;
                         }
                         else
                         {
-                            fianlKill.currentValue += 4;
+                            finalKill.currentValue += 4;
                         }
                         GameObject.Find("boomSound").SendMessage("play");
                         EnemyManager.currentAP -= 2f;

@@ -17,7 +17,7 @@ public class enemy_5 : MonoBehaviour {
 
     private EnemyManager EnemyManager;
     private bool counted = false;
-    private FinalKill fianlKill;
+    private FinalKill finalKill;
     private Control control;
     private float totalTime = 0;
     private float totalTime_2;
@@ -43,7 +43,7 @@ public class enemy_5 : MonoBehaviour {
                 }
             }
         }
-        fianlKill = GameObject.Find("value").GetComponent<FinalKill>();
+        finalKill = GameObject.Find("value").GetComponent<FinalKill>();
 
         score = GameObject.Find("score").GetComponent<Score>();
         // HP grows by 8 for every 200 points above 800, using integer division: 800 gives 12, 1000
@@ -159,7 +159,7 @@ public class enemy_5 : MonoBehaviour {
                         Destroy(gameObject.transform.parent.gameObject);
                         if (counted == false)
                         {
-                            fianlKill.currentValue += 8;
+                            finalKill.currentValue += 8;
                             EnemyManager.bossNum--;
 
                             GameObject.Find("boomSound").SendMessage("play");
