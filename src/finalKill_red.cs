@@ -6,10 +6,9 @@ public class finalKill_red : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // Random.Range(0, 4) already returns 0 to 3, so % 4 changes nothing. Two random buffs
-        // enter at the right edge.
-        Instantiate(buff[Random.Range(0, 4) % 4], new Vector3(9.8f, 2.3f, -1), new Quaternion(0, 0, 0, 0));
-        Instantiate(buff[Random.Range(0, 4) % 4], new Vector3(9.8f, -2.26f, -1), new Quaternion(0, 0, 0, 0));
+        // Two random buffs enter at the right edge.
+        Instantiate(buff[Random.Range(0, 4)], new Vector3(9.8f, 2.3f, -1), new Quaternion(0, 0, 0, 0));
+        Instantiate(buff[Random.Range(0, 4)], new Vector3(9.8f, -2.26f, -1), new Quaternion(0, 0, 0, 0));
 
         Destroy(this.gameObject);
     }
