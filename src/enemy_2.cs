@@ -17,7 +17,7 @@ public class enemy_2 : MonoBehaviour {
     private Score score;
     private FinalKill finalKill;
     private float totalTime;   
-    private float totalTime2;  
+    private float bulletTime;  
     /// <summary>
     /// 0 is flying in, 1 is firing and 2 is leaving.
     /// </summary>
@@ -79,12 +79,12 @@ public class enemy_2 : MonoBehaviour {
                 state = 1;
             }
 
-            totalTime2 += Time.deltaTime;
-            if (totalTime2 >= bulletSpaceTime)
+            bulletTime += Time.deltaTime;
+            if (bulletTime >= bulletSpaceTime)
             {
                 Instantiate(bullet, transform.position, new Quaternion(0, 0, 0, 0));
                 bulletNum--;
-                totalTime2 = 0;
+                bulletTime = 0;
 
                 // bulletNum must be at least 1; at 0 the count goes negative, never equals zero,
                 // and firing never ends.

@@ -20,7 +20,7 @@ public class enemy_5 : MonoBehaviour {
     private FinalKill finalKill;
     private Control control;
     private float totalTime = 0;
-    private float totalTime_2;
+    private float fireTime;
     private Vector2 target;
     private float odds;
     private Score score;
@@ -54,9 +54,9 @@ public class enemy_5 : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        totalTime_2 += Time.deltaTime;
+        fireTime += Time.deltaTime;
         totalTime += Time.deltaTime;
-        if(totalTime_2 >= fireSpaceTime)
+        if(fireTime >= fireSpaceTime)
         {
             // Each fire tick gives no shot 60%, a plain shot 25% and a homing shot 15%.
             odds = Random.value;
@@ -68,7 +68,7 @@ public class enemy_5 : MonoBehaviour {
             {
                 Instantiate(bullet_follow, transform.position, new Quaternion(0, 0, 0, 0));
             }
-            totalTime_2 = 0;
+            fireTime = 0;
         }
 
 

@@ -10,8 +10,8 @@ public class finalKill_Blue : MonoBehaviour {
     public float duration;
     public GameObject bullet_blue;
 
-    private float tTime1;
-    private float tTime2;
+    private float fireTime;
+    private float totalTime;
 
 	// Use this for initialization
 	void Start () {
@@ -20,16 +20,16 @@ public class finalKill_Blue : MonoBehaviour {
 	
 	// Update is called once per frame
 	void FixedUpdate () {
-        tTime1 += Time.deltaTime;
-        tTime2 += Time.deltaTime;
+        fireTime += Time.deltaTime;
+        totalTime += Time.deltaTime;
 
-        if(tTime1 >= spaceTime)
+        if(fireTime >= spaceTime)
         {
             Instantiate(bullet_blue, new Vector3(-10, Random.Range(-3.22f, 4.54f), -1), new Quaternion(0, 0, 0, 0));
-            tTime1 = 0;
+            fireTime = 0;
         }
 
-        if(tTime2 >= duration)
+        if(totalTime >= duration)
         {
             Destroy(this.gameObject);
         }
